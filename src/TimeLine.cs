@@ -717,8 +717,8 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 		}
 
 		/// <summary>
-		/// When the playhead is outside the view, it is put at the left edge; only the tick strip
-		/// is redrawn here.
+		/// When the playhead is outside the view, it is put at the left edge and the view is
+		/// redrawn.
 		/// </summary>
 		public void ScrollToTimeline()
 		{
@@ -726,9 +726,14 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 			{
 				if (_CurrentPosition / _Tick_Milli >= _Offset_Start + (panel_TimeLine.Size.Width / _Tick_Pixels) | _CurrentPosition / _Tick_Milli <= _Offset_Start)
 				{
+					NeedToDrawSubtitles = true;
+					NeedtoDrawMedia = true;
 					NeedToDrawTicks = true;
 					_Offset_Start = hScrollBar1.Value = (int)(_CurrentPosition / _Tick_Milli);
 					DrawTimeBar();
+					DrawMedia();
+					DrawSubtitles();
+					DrawTimeLine();
 				}
 			}
 			catch { }

@@ -291,5 +291,16 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 			}
 			return count;
 		}
+
+		[Fact]
+		public void ScrollToTimelineRedrawsTheRows()
+		{
+			ScrollTo(20);
+			int before = Pixel(31);
+			timeLine.UpdateTime(5);
+			timeLine.ScrollToTimeline();
+			AssertColor(Color.DodgerBlue, Screen(line), Pixel(31), 60);
+			AssertColor(line.BackColor, Screen(line), before, 60);
+		}
 	}
 }
