@@ -46,6 +46,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 			Application.DoEvents();
 
 			timeLine.TimeChanged += delegate(object sender, ArgsTimeChanged e) { events.Add("TimeChanged " + e.Time.ToString("F1", CultureInfo.InvariantCulture)); };
+			timeLine.Selected += delegate { events.Add("Selected"); };
 			timeLine.SubtitlesSelected += delegate { events.Add("SubtitlesSelected"); };
 			timeLine.SubtitlePropertiesChanged += delegate(object sender, ArgsItemSelected e) { events.Add("SubtitlePropertiesChanged " + e.Index); };
 			timeLine.SubtitlesPropertiesChanged += delegate { events.Add("SubtitlesPropertiesChanged"); };
@@ -154,7 +155,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 			Click(ticks, Pixel(5), 10);
 			timeLine.UpdateTime(10);
 			Drag(line, Pixel(10), Pixel(20), 90);
-			Assert.Equal(new string[] { "TimeChanged 5.0", "TimeChanged 20.0", "SubtitlesSelected" }, events);
+			Assert.Equal(new string[] { "TimeChanged 5.0", "Selected", "TimeChanged 20.0", "SubtitlesSelected" }, events);
 		}
 
 		[Fact]
@@ -162,7 +163,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 		{
 			Drag(line, Pixel(0.5), Pixel(3.5), 60);
 			Assert.Equal(new bool[] { true, false, false }, timeLine.SelectedSubtitles);
-			Assert.Equal(new string[] { "SubtitlesSelected" }, events);
+			Assert.Equal(new string[] { "Selected", "SubtitlesSelected" }, events);
 
 			timeLine.CTRLPressed = true;
 			Drag(line, Pixel(29), Pixel(34), 60);
@@ -181,7 +182,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 		{
 			Drag(line, Pixel(5.5), Pixel(7.5), 60);
 			Assert.Equal(new double[] { 6, 9 }, new double[] { Math.Round(track.Subtitles[1].StartTime, 3), Math.Round(track.Subtitles[1].EndTime, 3) });
-			Assert.Equal(new string[] { "SubtitlePropertiesChanged 1", "SubtitlesSelected" }, events);
+			Assert.Equal(new string[] { "Selected", "SubtitlePropertiesChanged 1", "SubtitlesSelected" }, events);
 
 			Drag(line, Pixel(2), Pixel(8), 60);
 			Assert.Equal(1, track.Subtitles[0].StartTime, 3);
@@ -191,7 +192,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 			Drag(line, Pixel(2), Pixel(3), 60);
 			Assert.Equal(2, track.Subtitles[0].StartTime, 3);
 			Assert.Equal(7, track.Subtitles[1].StartTime, 3);
-			Assert.Equal(new string[] { "SubtitlesPropertiesChanged", "SubtitlesSelected" }, events);
+			Assert.Equal(new string[] { "Selected", "SubtitlesPropertiesChanged", "SubtitlesSelected" }, events);
 		}
 
 		[Fact]
@@ -203,7 +204,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Tests
 			Drag(line, Pixel(3) - 1, Pixel(3) + 4, 60);
 			Assert.Equal(1.5, track.Subtitles[0].StartTime, 3);
 			Assert.Equal(3.5, track.Subtitles[0].EndTime, 3);
-			Assert.Equal(new string[] { "SubtitlePropertiesChanged 0", "SubtitlesSelected", "SubtitlePropertiesChanged 0", "SubtitlesSelected" }, events);
+			Assert.Equal(new string[] { "Selected", "SubtitlePropertiesChanged 0", "SubtitlesSelected", "Selected", "SubtitlePropertiesChanged 0", "SubtitlesSelected" }, events);
 
 			Drag(line, Pixel(1.5) + 1, Pixel(3.5) + 1, 60);
 			Assert.Equal(1.5, track.Subtitles[0].StartTime, 3);
