@@ -44,7 +44,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Example
 			form.Controls.Add(timeLine);
 			form.Shown += delegate
 			{
-				timeLine.Duration = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : 60;
+				timeLine.Duration = double.Parse(args[0], CultureInfo.InvariantCulture);
 				timeLine.SubtitlesTrack = track;
 				timeLine.Marks = marks;
 			};
