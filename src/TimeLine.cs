@@ -512,7 +512,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					int index = GetSubtitleIndex(rt);
 					int EndX = GetSubtitleEndPixel(rt);
 					// A selection array shorter than the track is not indexed; every block is then
-					// drawn in the fallback colour.
+					// drawn in the unselected colour.
 					if (SelectedSubtitles.Length >= track.Subtitles.Count)
 					{
 						if (!SelectedSubtitles[index])
@@ -526,7 +526,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					}
 					else
 					{
-						GR_LinePanel.FillRectangle(new SolidBrush(System.Drawing.Color.Purple), x, _SpliteLineHeight + 1, EndX - x, _SpliteLineHeight - 2);
+						GR_LinePanel.FillRectangle(new SolidBrush(System.Drawing.Color.DodgerBlue), x, _SpliteLineHeight + 1, EndX - x, _SpliteLineHeight - 2);
 					}
 					GR_LinePanel.FillRectangle(new SolidBrush(System.Drawing.Color.RoyalBlue), x, _SpliteLineHeight + 1, EndX - x, 15);
 					GR_LinePanel.DrawRectangle(new Pen(new SolidBrush(System.Drawing.Color.Black)), x, _SpliteLineHeight + 1, EndX - x, _SpliteLineHeight - 2);
@@ -768,7 +768,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 				}
 				catch { }
 				UpdateSlider((int)(_duration / _Tick_Milli));
-				_Offset_Start = 0;
+				_Offset_Start = hScrollBar1.Value = 0;
 				NeedToDrawSubtitles = true;
 				NeedtoDrawMedia = true;
 				NeedToDrawTicks = true;
@@ -845,7 +845,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 			NeedToDrawSubtitles = true;
 			NeedtoDrawMedia = true;
 			NeedToDrawTicks = true;
-			_Offset_Start = hScrollBar1.Value;
+			_Offset_Start = e.NewValue;
 			DrawTimeBar();
 			DrawMedia();
 			DrawSubtitles();
@@ -1501,8 +1501,10 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 
 		private void panel_timeTicks_Paint(object sender, PaintEventArgs e)
 		{
-			// The drawing surface is recreated on each paint; the Graphics in PaintEventArgs is
-			// not used.
+			// The drawing surface is recreated on each paint, and the old one released; the
+			// Graphics in PaintEventArgs is not used.
+			if (GR_TicksPanel != null)
+				GR_TicksPanel.Dispose();
 			GR_TicksPanel = panel_timeTicks.CreateGraphics();
 			NeedToDrawTicks = true;
 			DrawTimeBar();
@@ -1514,6 +1516,8 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 			NeedtoDrawMedia = true;
 			NeedToDrawTicks = true;
 
+			if (GR_LinePanel != null)
+				GR_LinePanel.Dispose();
 			GR_LinePanel = panel_TimeLine.CreateGraphics();
 			DrawMedia();
 			DrawSubtitles();
@@ -1521,6 +1525,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 
 		private void panel_Left_Paint(object sender, PaintEventArgs e)
 		{
+			GR_LeftPanel.Dispose();
 			GR_LeftPanel = panel_Left.CreateGraphics();
 			// Rows here are shifted down 24 px, putting the separators at 59 and 94. This lines
 			// them up with y 35 and 70 in the timeline panel, which sits below the tick strip.
