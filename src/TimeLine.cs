@@ -463,9 +463,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 						GR_LinePanel.DrawString(rt.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(StartX + 1, _SpliteLineHeight + 2, EndX - StartX, 13));
 
 				}
-				// 36 + 35 is 71, which matches _SpliteLineHeight * 2 + 1 only while
-				// _SpliteLineHeight is 35.
-				GR_LinePanel.DrawLine(new Pen(new SolidBrush(panel_TimeLine.BackColor)), x2 + 1, 36 + 35, x2 + 1, panel_TimeLine.Size.Height);
+				GR_LinePanel.DrawLine(new Pen(new SolidBrush(panel_TimeLine.BackColor)), x2 + 1, _SpliteLineHeight * 2 + 1, x2 + 1, panel_TimeLine.Size.Height);
 				//Time Line :
 				GR_LinePanel.DrawLine(new Pen(new SolidBrush(System.Drawing.Color.Black), 2), x2 - 1, _SpliteLineHeight, x + 2, _SpliteLineHeight);
 				GR_LinePanel.DrawLine(new Pen(new SolidBrush(System.Drawing.Color.Black), 2), x2 - 1, _SpliteLineHeight * 2, x + 2, _SpliteLineHeight * 2);
