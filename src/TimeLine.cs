@@ -619,8 +619,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 		public int GetPixel(double Time)
 		{
 			int Maximum = (panel_TimeLine.Size.Width / _Tick_Pixels) * _Tick_Milli;  // the 'Maximum' is miliseconds
-			int X = (int)(((Time) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
-			return X;
+			return (int)(((Time) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
 		}
 
 		/// <summary>
@@ -657,14 +656,12 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 		private int GetSubtitleStartPixel(Subtitle sub)
 		{
 			int Maximum = (panel_TimeLine.Size.Width / _Tick_Pixels) * _Tick_Milli;  // the 'Maximum' is miliseconds
-			int pixel = (int)(((sub.StartTime * 1000) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
-			return pixel;
+			return (int)(((sub.StartTime * 1000) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
 		}
 		private int GetSubtitleEndPixel(Subtitle sub)
 		{
 			int Maximum = (panel_TimeLine.Size.Width / _Tick_Pixels) * _Tick_Milli;  // the 'Maximum' is miliseconds
-			int pixel = (int)(((sub.EndTime * 1000) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
-			return pixel;
+			return (int)(((sub.EndTime * 1000) - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
 		}
 
 		private PELBEDOR.SubtitlesMakerProfessional.Base.Subtitle GetSubtitleAtTime(double Time)
