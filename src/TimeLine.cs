@@ -430,18 +430,18 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					GR_LinePanel.DrawLine(new Pen(new SolidBrush(System.Drawing.Color.MediumSeaGreen)), x2 + 1, 0, x2 + 1, 10 + 4);
 				}
 				//Subtitles
-				Subtitle rt = GetSubtitleAtTime(_PrevCurrentPosition / 1000);
+				Subtitle subtitle = GetSubtitleAtTime(_PrevCurrentPosition / 1000);
 
-				if (rt == null)
+				if (subtitle == null)
 				{
 					GR_LinePanel.DrawLine(new Pen(new SolidBrush(panel_TimeLine.BackColor)), x2 + 1, _SpliteLineHeight, x2 + 1, _SpliteLineHeight * 2);
 				}
 				else
 				{
-					int index = GetSubtitleIndex(rt);
-					int StartX = (int)((rt.StartTime * 1000 - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
+					int index = GetSubtitleIndex(subtitle);
+					int StartX = (int)((subtitle.StartTime * 1000 - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
 					StartX += 1;
-					int EndX = (int)((rt.EndTime * 1000 - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
+					int EndX = (int)((subtitle.EndTime * 1000 - (_Offset_Start * _Tick_Milli)) * panel_TimeLine.Size.Width / Maximum);
 					if (SelectedSubtitles.Length >= track.Subtitles.Count)
 					{
 						if (!SelectedSubtitles[index])
@@ -460,7 +460,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					GR_LinePanel.FillRectangle(new SolidBrush(System.Drawing.Color.RoyalBlue), StartX, _SpliteLineHeight + 1, EndX - StartX, 15);
 					GR_LinePanel.DrawRectangle(new Pen(new SolidBrush(System.Drawing.Color.Black)), StartX, _SpliteLineHeight + 1, EndX - StartX, _SpliteLineHeight - 2);
 					if (EndX - StartX >= 15)
-						GR_LinePanel.DrawString(rt.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(StartX + 1, _SpliteLineHeight + 2, EndX - StartX, 13));
+						GR_LinePanel.DrawString(subtitle.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(StartX + 1, _SpliteLineHeight + 2, EndX - StartX, 13));
 
 				}
 				GR_LinePanel.DrawLine(new Pen(new SolidBrush(panel_TimeLine.BackColor)), x2 + 1, _SpliteLineHeight * 2 + 1, x2 + 1, panel_TimeLine.Size.Height);
@@ -506,9 +506,9 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 			{
 				if (FindSubtitleAtTime(GetTime(new Point(x, 0))))
 				{
-					Subtitle rt = GetSubtitleAtTime(GetTime(new Point(x, 0)));
-					int index = GetSubtitleIndex(rt);
-					int EndX = GetSubtitleEndPixel(rt);
+					Subtitle subtitle = GetSubtitleAtTime(GetTime(new Point(x, 0)));
+					int index = GetSubtitleIndex(subtitle);
+					int EndX = GetSubtitleEndPixel(subtitle);
 					// A selection array shorter than the track is not indexed; every block is then
 					// drawn in the unselected colour.
 					if (SelectedSubtitles.Length >= track.Subtitles.Count)
@@ -529,7 +529,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					GR_LinePanel.FillRectangle(new SolidBrush(System.Drawing.Color.RoyalBlue), x, _SpliteLineHeight + 1, EndX - x, 15);
 					GR_LinePanel.DrawRectangle(new Pen(new SolidBrush(System.Drawing.Color.Black)), x, _SpliteLineHeight + 1, EndX - x, _SpliteLineHeight - 2);
 					if (EndX - x >= 15)
-						GR_LinePanel.DrawString(rt.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(x + 1, _SpliteLineHeight + 2, EndX - x, 13));
+						GR_LinePanel.DrawString(subtitle.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(x + 1, _SpliteLineHeight + 2, EndX - x, 13));
 
 					x += EndX - x;
 				}
