@@ -1142,7 +1142,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 				{
 					PrevIndex = -1;
 					MoveMulti = false;
-					int SelectedCunt = 0;
+					int SelectedCount = 0;
 					for (int i = 0; i < SelectedSubtitles.Length; i++)
 					{
 						if (SelectedSubtitles[i])
@@ -1154,11 +1154,11 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 								MoveMulti = false;
 								break;
 							}
-							SelectedCunt++;
+							SelectedCount++;
 						}
 						PrevIndex = i;
 					}
-					if (SelectedCunt <= 1)
+					if (SelectedCount <= 1)
 						MoveMulti = false;
 
 					MultiCalculated = true;
