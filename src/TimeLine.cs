@@ -531,7 +531,7 @@ namespace PELBEDOR.SubtitlesMakerProfessional.Controls
 					if (EndX - x >= 15)
 						GR_LinePanel.DrawString(subtitle.Text, new Font("Tahoma", 8, FontStyle.Regular), new SolidBrush(System.Drawing.Color.White), new RectangleF(x + 1, _SpliteLineHeight + 2, EndX - x, 13));
 
-					x += EndX - x;
+					x = EndX;
 				}
 				else
 				{
